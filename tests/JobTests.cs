@@ -1,0 +1,235 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine stand-in's state is static.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class JobTests
+{
+    public JobTests()
+    {
+        SceneManager.buildOrder = new[] { "_TitleScene", "_LosingScene", "_Level1", "_Level2" };
+        SceneManager.sceneBuilder = null;
+        Engine.Load("_Level1");
+        PlayerHighScore.score = 1000;
+    }
+
+    static string Scene => SceneManager.GetActiveScene().name;
+
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++) Engine.RunFrame();
+    }
+
+    static T Make<T>(string name, float x = 0, float y = 0, string tag = "Untagged") where T : Component, new()
+    {
+        var go = new GameObject(name) { tag = tag };
+        go.transform.position = new Vector3(x, y, 0);
+        return go.AddComponent<T>();
+    }
+
+    static GameObject Prefab<T>(string tag, bool gravity) where T : Component, new()
+    {
+        var prefab = Make<T>(tag, tag: tag).gameObject;
+        prefab.AddComponent<Rigidbody>().useGravity = gravity;
+        prefab.SetActive(false);
+        return prefab;
+    }
+
+    static EnemyShip Enemy(float x, float y)
+    {
+        Make<Text>("Score");
+        var ship = Make<EnemyShip>("EnemyShip", x, y);
+        ship.chanceToChangeDirections = 0;
+        return ship;
+    }
+
+    static PCShip Player()
+    {
+        Make<Camera>("Camera").transform.position = new Vector3(0, 0, -10);
+        Input.mousePosition = new Vector3(Screen.width / 2f, 0, 0);
+        return Make<PCShip>("Player", 0, -8, "Player");
+    }
+
+    /// <summary>A body with the tag, resting where the target is now: it touches the target next frame.</summary>
+    static GameObject Hit(Component target, string tag)
+    {
+        var body = Make<Rigidbody>(tag, target.transform.position.x, target.transform.position.y, tag);
+        body.useGravity = false;
+        Frames(1);
+        return body.gameObject;
+    }
+
+    static bool Live(Component c) => Engine.objects.Contains(c.gameObject);
+
+    [Fact]
+    public void ShipFollowsMouseX()
+    {
+        var ship = Player();
+        ship.transform.position = new Vector3(3, -8, 2);
+        Input.mousePosition = new Vector3(700, 123, 0);
+        Frames(1);
+        Assert.Equal(10 * MathF.Tan(MathF.PI / 6), ship.transform.position.x, 3);
+        Assert.Equal(-8, ship.transform.position.y);
+        Assert.Equal(2, ship.transform.position.z);
+    }
+
+    [Fact]
+    public void EnemyShipSweepsFlipsAndFires()
+    {
+        var ship = Enemy(0, 0);
+        ship.BulletPrefab = Prefab<Bullet>("Bullet", true);
+        Frames(1);
+        Assert.Equal(0.02f, ship.transform.position.x, 4);
+        ship.chanceToChangeDirections = 1;
+        Frames(1);
+        Assert.Equal(0, ship.transform.position.x, 4);
+        ship.chanceToChangeDirections = 0;
+        Frames(288);
+        Assert.Null(GameObject.Find("Bullet(Clone)"));
+        Frames(20);
+        var first = GameObject.Find("Bullet(Clone)");
+        Assert.Single(Engine.objects, o => o.name == "Bullet(Clone)");
+        Frames(50);
+        Assert.Equal(2, Engine.objects.Count(o => o.name == "Bullet(Clone)"));
+        Frames(100);
+        Assert.DoesNotContain(first, Engine.objects);
+    }
+
+    [Theory]
+    [InlineData(1)]
+    [InlineData(-1)]
+    public void EdgesTurnMoversBack(float side)
+    {
+        var ship = Enemy(side * 10.01f, 0);
+        var saucer = Make<EnemySaucer>("EnemySaucer", side * 10.01f, 25);
+        saucer.chanceToChangeDirections = 0;
+        var holder = Make<EnemyShipHolder>("EnemyShipHolder", side * 10.01f);
+        Make<Transform>("Child").transform.SetParent(holder.transform);
+        ship.speed = saucer.speed = holder.speed = side;
+        Frames(3);
+        Assert.True(side * ship.transform.position.x < 10.01f);
+        Assert.True(side * saucer.transform.position.x < 10.01f);
+        Assert.True(side * holder.transform.position.x < 10.01f);
+    }
+
+    [Theory]
+    [InlineData(1000, 1000)]
+    [InlineData(50, 100)]
+    public void ThirdHitRemovesEnemyAndScores(int highScore, int expectedHighScore)
+    {
+        PlayerHighScore.score = highScore;
+        var ship = Enemy(0, 0);
+        GameObject.Find("Score").GetComponent<Text>().text = "7";
+        Frames(1);
+        var score = GameObject.Find("Score").GetComponent<Text>();
+        Assert.Equal("0", score.text);
+        var bullet = Hit(ship, "PlayerBullet");
+        Hit(ship, "PlayerBullet");
+        Assert.Equal(1, ship.health);
+        Assert.DoesNotContain(bullet, Engine.objects);
+        Assert.True(Live(ship));
+        Hit(ship, "PlayerBullet");
+        Assert.False(Live(ship));
+        Assert.Equal("100", score.text);
+        Assert.Equal(expectedHighScore, PlayerHighScore.score);
+    }
+
+    [Fact]
+    public void PlayerSurvivesTwoHitsNotThree()
+    {
+        var ship = Player();
+        var bullet = Hit(ship, "Bullet");
+        Hit(ship, "Bullet");
+        Assert.DoesNotContain(bullet, Engine.objects);
+        Assert.Equal("_Level1", Scene);
+        Hit(ship, "Bullet");
+        Assert.Equal("_LosingScene", Scene);
+    }
+
+    [Fact]
+    public void EnemyBelowBottomLoses()
+    {
+        Enemy(0, -26);
+        Frames(1);
+        Assert.Equal("_LosingScene", Scene);
+    }
+
+    [Fact]
+    public void EnemyTouchingPlayerLoses()
+    {
+        var ship = Enemy(0, 0);
+        Hit(ship, "Player");
+        Assert.Equal("_LosingScene", Scene);
+    }
+
+    [Fact]
+    public void WaveCarriesShipsAndStepsDownOnEverySecondEdge()
+    {
+        var holder = Make<EnemyShipHolder>("EnemyShipHolder", 0.09f, 10);
+        holder.leftAndRightEdge = 0.1f;
+        var ship = Enemy(2, 10);
+        ship.speed = 0;
+        ship.transform.SetParent(holder.transform);
+        Frames(1);
+        Assert.Equal(2.02f, ship.transform.position.x, 3);
+        Frames(4);
+        Assert.Equal(10, holder.transform.position.y);
+        Frames(10);
+        Assert.Equal(5, holder.transform.position.y);
+        Assert.Equal(5, ship.transform.position.y);
+    }
+
+    [Fact]
+    public void ClearedWaveLoadsNextScene()
+    {
+        var holder = Make<EnemyShipHolder>("EnemyShipHolder", 0, 10);
+        var ship = Enemy(0, 10);
+        ship.transform.SetParent(holder.transform);
+        for (int i = 0; i < 3; i++) Hit(ship, "PlayerBullet");
+        Frames(1);
+        Assert.Equal("_Level2", Scene);
+    }
+
+    [Fact]
+    public void ThirdHitRemovesSaucer()
+    {
+        var saucer = Make<EnemySaucer>("EnemySaucer", 0, 25);
+        saucer.chanceToChangeDirections = 1;
+        Frames(1);
+        Assert.Equal(-0.02f, saucer.transform.position.x, 4);
+        Hit(saucer, "PlayerBullet");
+        Hit(saucer, "PlayerBullet");
+        Assert.True(Live(saucer));
+        Hit(saucer, "PlayerBullet");
+        Assert.False(Live(saucer));
+    }
+
+    [Fact]
+    public void ScoresShowInTheirTexts()
+    {
+        PlayerHighScore.score = 1234;
+        PlayerScore.score = 77;
+        var high = Make<Text>("HighScore");
+        high.gameObject.AddComponent<PlayerHighScore>();
+        var score = Make<Text>("PlayerScore");
+        score.gameObject.AddComponent<PlayerScore>();
+        Frames(1);
+        Assert.Equal("1234", high.text);
+        Assert.Equal("77", score.text);
+    }
+
+    [Fact]
+    public void ButtonLoadsItsScene()
+    {
+        var loader = Make<SceneLoader>("PlayButton");
+        loader.sceneToLoad = "_Level2";
+        loader.LoadScene(0);
+        Frames(1);
+        Assert.Equal("_Level2", Scene);
+    }
+}
