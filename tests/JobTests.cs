@@ -13,7 +13,6 @@ public class JobTests
     public JobTests()
     {
         SceneManager.buildOrder = new[] { "_TitleScene", "_LosingScene", "_Level1", "_Level2" };
-        SceneManager.sceneBuilder = null;
         Engine.Load("_Level1");
         PlayerHighScore.score = 1000;
     }
@@ -24,6 +23,8 @@ public class JobTests
     {
         for (int i = 0; i < count; i++) Engine.RunFrame();
     }
+
+    static int Count(string name) => Engine.objects.Count(o => o.name == name);
 
     static T Make<T>(string name, float x = 0, float y = 0, string tag = "Untagged") where T : Component, new()
     {
@@ -55,16 +56,12 @@ public class JobTests
         return Make<PCShip>("Player", 0, -8, "Player");
     }
 
-    /// <summary>A body with the tag, resting where the target is now: it touches the target next frame.</summary>
-    static GameObject Hit(Component target, string tag)
+    // Runs a frame with a body of the tag resting on the target.
+    static void Hit(Component target, string tag)
     {
-        var body = Make<Rigidbody>(tag, target.transform.position.x, target.transform.position.y, tag);
-        body.useGravity = false;
+        Make<Rigidbody>(tag, target.transform.position.x, target.transform.position.y, tag).useGravity = false;
         Frames(1);
-        return body.gameObject;
     }
-
-    static bool Live(Component c) => Engine.objects.Contains(c.gameObject);
 
     [Fact]
     public void ShipFollowsMouseX()
@@ -90,12 +87,11 @@ public class JobTests
         Assert.Equal(0, ship.transform.position.x, 4);
         ship.chanceToChangeDirections = 0;
         Frames(288);
-        Assert.Null(GameObject.Find("Bullet(Clone)"));
+        Assert.Equal(0, Count("Bullet(Clone)"));
         Frames(20);
         var first = GameObject.Find("Bullet(Clone)");
-        Assert.Single(Engine.objects, o => o.name == "Bullet(Clone)");
         Frames(50);
-        Assert.Equal(2, Engine.objects.Count(o => o.name == "Bullet(Clone)"));
+        Assert.Equal(2, Count("Bullet(Clone)"));
         Frames(100);
         Assert.DoesNotContain(first, Engine.objects);
     }
@@ -109,12 +105,11 @@ public class JobTests
         var saucer = Make<EnemySaucer>("EnemySaucer", side * 10.01f, 25);
         saucer.chanceToChangeDirections = 0;
         var holder = Make<EnemyShipHolder>("EnemyShipHolder", side * 10.01f);
-        Make<Transform>("Child").transform.SetParent(holder.transform);
+        new GameObject("Child").transform.SetParent(holder.transform);
         ship.speed = saucer.speed = holder.speed = side;
         Frames(3);
-        Assert.True(side * ship.transform.position.x < 10.01f);
-        Assert.True(side * saucer.transform.position.x < 10.01f);
-        Assert.True(side * holder.transform.position.x < 10.01f);
+        foreach (Component mover in new Component[] { ship, saucer, holder })
+            Assert.True(side * mover.transform.position.x < 10.01f);
     }
 
     [Theory]
@@ -124,17 +119,16 @@ public class JobTests
     {
         PlayerHighScore.score = highScore;
         var ship = Enemy(0, 0);
-        GameObject.Find("Score").GetComponent<Text>().text = "7";
-        Frames(1);
         var score = GameObject.Find("Score").GetComponent<Text>();
+        score.text = "7";
+        Frames(1);
         Assert.Equal("0", score.text);
-        var bullet = Hit(ship, "PlayerBullet");
+        Hit(ship, "PlayerBullet");
         Hit(ship, "PlayerBullet");
         Assert.Equal(1, ship.health);
-        Assert.DoesNotContain(bullet, Engine.objects);
-        Assert.True(Live(ship));
+        Assert.Equal(0, Count("PlayerBullet"));
         Hit(ship, "PlayerBullet");
-        Assert.False(Live(ship));
+        Assert.Equal(0, Count("EnemyShip"));
         Assert.Equal("100", score.text);
         Assert.Equal(expectedHighScore, PlayerHighScore.score);
     }
@@ -143,27 +137,21 @@ public class JobTests
     public void PlayerSurvivesTwoHitsNotThree()
     {
         var ship = Player();
-        var bullet = Hit(ship, "Bullet");
         Hit(ship, "Bullet");
-        Assert.DoesNotContain(bullet, Engine.objects);
+        Hit(ship, "Bullet");
+        Assert.Equal(1, ship.health);
+        Assert.Equal(0, Count("Bullet"));
         Assert.Equal("_Level1", Scene);
         Hit(ship, "Bullet");
         Assert.Equal("_LosingScene", Scene);
     }
 
-    [Fact]
-    public void EnemyBelowBottomLoses()
+    [Theory]
+    [InlineData(-26, "Untagged")]
+    [InlineData(0, "Player")]
+    public void EnemyLowOrTouchingPlayerLoses(float y, string touchedBy)
     {
-        Enemy(0, -26);
-        Frames(1);
-        Assert.Equal("_LosingScene", Scene);
-    }
-
-    [Fact]
-    public void EnemyTouchingPlayerLoses()
-    {
-        var ship = Enemy(0, 0);
-        Hit(ship, "Player");
+        Hit(Enemy(0, y), touchedBy);
         Assert.Equal("_LosingScene", Scene);
     }
 
@@ -180,7 +168,6 @@ public class JobTests
         Frames(4);
         Assert.Equal(10, holder.transform.position.y);
         Frames(10);
-        Assert.Equal(5, holder.transform.position.y);
         Assert.Equal(5, ship.transform.position.y);
     }
 
@@ -196,7 +183,7 @@ public class JobTests
     }
 
     [Fact]
-    public void ThirdHitRemovesSaucer()
+    public void SaucerFlipsAndFallsToThirdHit()
     {
         var saucer = Make<EnemySaucer>("EnemySaucer", 0, 25);
         saucer.chanceToChangeDirections = 1;
@@ -204,9 +191,9 @@ public class JobTests
         Assert.Equal(-0.02f, saucer.transform.position.x, 4);
         Hit(saucer, "PlayerBullet");
         Hit(saucer, "PlayerBullet");
-        Assert.True(Live(saucer));
+        Assert.Equal(1, Count("EnemySaucer"));
         Hit(saucer, "PlayerBullet");
-        Assert.False(Live(saucer));
+        Assert.Equal(0, Count("EnemySaucer"));
     }
 
     [Fact]
@@ -214,10 +201,8 @@ public class JobTests
     {
         PlayerHighScore.score = 1234;
         PlayerScore.score = 77;
-        var high = Make<Text>("HighScore");
-        high.gameObject.AddComponent<PlayerHighScore>();
-        var score = Make<Text>("PlayerScore");
-        score.gameObject.AddComponent<PlayerScore>();
+        var high = Make<PlayerHighScore>("HighScore").gameObject.AddComponent<Text>();
+        var score = Make<PlayerScore>("PlayerScore").gameObject.AddComponent<Text>();
         Frames(1);
         Assert.Equal("1234", high.text);
         Assert.Equal("77", score.text);

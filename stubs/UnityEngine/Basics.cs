@@ -10,7 +10,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static float Distance(Vector3 a, Vector3 b) { var d = a - b; return System.MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z); }
     }
 
     public enum ForceMode { Impulse }
@@ -45,12 +44,11 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
-        /// <summary>Set by the host for one frame; the frame clears it.</summary>
+        // Set by the host for one frame; the frame clears it.
         public static bool leftButtonDown;
         public static bool GetMouseButtonDown(int button) => button == 0 && leftButtonDown;
     }
 
-    [System.AttributeUsage(System.AttributeTargets.Field)]
     public class HeaderAttribute : System.Attribute
     {
         public HeaderAttribute(string header) { }

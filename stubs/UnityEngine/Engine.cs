@@ -8,16 +8,13 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        /// <summary>Objects closer than this touch, when one of them has a Rigidbody.</summary>
-        public const float touchDistance = 1f;
         static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly HashSet<GameObject> destroyed = new HashSet<GameObject>();
         internal static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
-        static HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
 
-        /// <summary>Runs one frame of the active scene.</summary>
+        // Runs one frame of the active scene.
         public static void RunFrame()
         {
             Time.time += Time.deltaTime;
@@ -41,13 +38,11 @@ namespace UnityEngine
             if (SceneManager.pending != null) Load(SceneManager.pending);
         }
 
-        /// <summary>Ends the current scene's objects and makes the named one active, built by the host.</summary>
+        // Ends the current scene's objects and makes the named one active, built by the host.
         public static void Load(string sceneName)
         {
             objects.Clear();
-            destroyed.Clear();
             invokes.Clear();
-            touching.Clear();
             SceneManager.pending = null;
             SceneManager.active = new Scene { name = sceneName };
             SceneManager.sceneBuilder?.Invoke(sceneName);
@@ -63,19 +58,17 @@ namespace UnityEngine
                 if (body.useGravity) body.velocity += gravity * Time.deltaTime;
                 o.transform.position += body.velocity * Time.deltaTime;
             }
-            var now = new HashSet<(GameObject, GameObject)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
                 {
                     GameObject a = live[i], b = live[j];
                     if (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null) continue;
-                    if (Vector3.Distance(a.transform.position, b.transform.position) >= touchDistance) continue;
-                    now.Add((a, b));
-                    if (touching.Contains((a, b))) continue;
+                    var d = a.transform.position - b.transform.position;
+                    // Closer than 1, they touch on every frame that they stay so.
+                    if (d.x * d.x + d.y * d.y + d.z * d.z >= 1) continue;
                     Touch(a, b);
                     Touch(b, a);
                 }
-            touching = now;
         }
 
         static void Touch(GameObject self, GameObject other)
@@ -95,7 +88,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        /// <summary>The host's settings: the scenes in build order, and what builds a scene's objects.</summary>
+        // The host's settings: the scenes in build order, and what builds a scene's objects.
         public static string[] buildOrder = new string[0];
         public static Action<string> sceneBuilder;
         internal static Scene active;
@@ -103,7 +96,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
 
-        /// <summary>The scene loads at the end of the frame; an unknown one is logged and nothing loads.</summary>
+        // The scene loads at the end of the frame; an unknown one is logged and nothing loads.
         public static void LoadScene(string sceneName)
         {
             if (Array.IndexOf(buildOrder, sceneName) >= 0) pending = sceneName;

@@ -7,20 +7,20 @@ namespace UnityEngine
 {
     public class Object
     {
-        /// <summary>A live copy, at the original's position, of the object and its components.</summary>
+        // A live copy, at the original's position, of the object and its components.
         public static GameObject Instantiate(GameObject original)
         {
             var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
             copy.transform.position = original.transform.position;
-            foreach (var component in original.components.Skip(1)) copy.Add(component.CopyTo(copy));
+            foreach (var component in original.components.Skip(1)) copy.components.Add(component.CopyTo(copy));
             return copy;
         }
 
-        /// <summary>Takes effect at the end of the frame.</summary>
+        // Takes effect at the end of the frame.
         public static void Destroy(GameObject obj) => Engine.destroyed.Add(obj);
     }
 
-    /// <summary>Joins the active scene when made.</summary>
+    // Joins the active scene when made.
     public class GameObject : Object
     {
         public string name;
@@ -38,11 +38,9 @@ namespace UnityEngine
 
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeSelf && o.name == name);
 
-        public T AddComponent<T>() where T : Component, new() => (T)Add(new T());
-
-        internal Component Add(Component component)
+        public T AddComponent<T>() where T : Component, new()
         {
-            component.gameObject = this;
+            var component = new T { gameObject = this };
             components.Add(component);
             return component;
         }
@@ -81,7 +79,7 @@ namespace UnityEngine
 
         public int childCount => children.Count;
 
-        /// <summary>Keeps the world position, as Unity's SetParent does by default.</summary>
+        // Keeps the world position, as Unity's SetParent does by default.
         public void SetParent(Transform newParent)
         {
             var world = position;
@@ -96,7 +94,7 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 
-        /// <summary>Engine messages are found by name, private or not, as Unity finds them.</summary>
+        // Engine messages are found by name, private or not, as Unity finds them.
         internal void Send(string message, params object[] args) =>
             GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
     }
@@ -104,10 +102,10 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1f;
         public bool useGravity = true;
 
-        public void AddForce(float x, float y, float z, ForceMode mode) => velocity += new Vector3(x, y, z) * (1f / mass);
+        // An impulse on a body of mass 1.
+        public void AddForce(float x, float y, float z, ForceMode mode) => velocity += new Vector3(x, y, z);
     }
 
     public class Collision
@@ -119,9 +117,9 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
 
-        public static Camera main => Engine.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.objects.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.gameObject.activeSelf);
 
-        /// <summary>A perspective projection looking along +z; p.z is the distance from the camera.</summary>
+        // A perspective projection looking along +z; p.z is the distance from the camera.
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             float unit = p.z * System.MathF.Tan(fieldOfView * System.MathF.PI / 360f) / (Screen.height / 2f);
