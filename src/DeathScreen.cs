@@ -18,9 +18,8 @@ public class DeathScreen : MonoBehaviour
     void Update()
     {
         timer++;
-        // Runs every frame while the count is under 20, so the scene load is requested on the
-        // first frame.
-        if (timer < 20)
+        // Once the count passes 20, the scene load is requested.
+        if (timer > 20)
         {
             SceneManager.LoadScene("_TitleScene");
         }

@@ -209,6 +209,17 @@ public class JobTests
     }
 
     [Fact]
+    public void DeathScreenReturnsToTitleAfter20Frames()
+    {
+        Engine.Load("_LosingScene");
+        Make<DeathScreen>("DeathScreen");
+        Frames(20);
+        Assert.Equal("_LosingScene", Scene);
+        Frames(1);
+        Assert.Equal("_TitleScene", Scene);
+    }
+
+    [Fact]
     public void ButtonLoadsItsScene()
     {
         var loader = Make<SceneLoader>("PlayButton");
