@@ -9,8 +9,7 @@ public class PlayerBullet : MonoBehaviour
     void Start()
     {
         rb = GetComponent<Rigidbody>();
-        // An impulse on all three axes, so the bullet also drifts sideways and in depth.
-        rb.AddForce(thrust, thrust, thrust, ForceMode.Impulse);
+        rb.AddForce(0, thrust, 0, ForceMode.Impulse);
     }
 
     // Update is called once per frame

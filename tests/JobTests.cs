@@ -76,6 +76,25 @@ public class JobTests
     }
 
     [Fact]
+    public void ClickFiresOneBulletStraightUp()
+    {
+        var ship = Player();
+        ship.BulletPrefab = Prefab<PlayerBullet>("PlayerBullet", false);
+        ship.BulletPrefab.GetComponent<PlayerBullet>().thrust = 20;
+        Input.leftButtonDown = true;
+        Frames(1);
+        var bullet = GameObject.Find("PlayerBullet(Clone)").transform;
+        Assert.Equal(-8, bullet.position.y);
+        Frames(20);
+        Assert.Equal(1, Count("PlayerBullet(Clone)"));
+        Assert.True(bullet.position.y > 0);
+        Assert.Equal(0, bullet.position.x, 3);
+        Assert.Equal(0, bullet.position.z, 3);
+        Frames(150);
+        Assert.Equal(0, Count("PlayerBullet(Clone)"));
+    }
+
+    [Fact]
     public void EnemyShipSweepsFlipsAndFires()
     {
         var ship = Enemy(0, 0);
