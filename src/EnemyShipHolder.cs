@@ -29,11 +29,11 @@ public class EnemyShipHolder : MonoBehaviour
         pos.x += speed * Time.deltaTime;
         transform.position = pos;
 
-        if (pos.x < -leftAndRightEdge)
+        if (pos.x < -leftAndRightEdge && speed < 0)
         {
             speed = Mathf.Abs(speed);
             edgeTouches++;
-        } else if (pos.x > leftAndRightEdge)
+        } else if (pos.x > leftAndRightEdge && speed > 0)
         {
             speed = -Mathf.Abs(speed);
             edgeTouches++;
