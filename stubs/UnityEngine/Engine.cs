@@ -51,18 +51,17 @@ namespace UnityEngine
         static void Simulate()
         {
             var live = objects.Where(o => o.activeSelf).ToList();
-            foreach (var o in live)
+            var bodies = live.Select(o => o.GetComponent<Rigidbody>()).ToList();
+            foreach (var body in bodies.Where(b => b != null))
             {
-                var body = o.GetComponent<Rigidbody>();
-                if (body == null) continue;
                 if (body.useGravity) body.velocity += gravity * Time.deltaTime;
-                o.transform.position += body.velocity * Time.deltaTime;
+                body.transform.position += body.velocity * Time.deltaTime;
             }
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
                 {
                     GameObject a = live[i], b = live[j];
-                    if (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null) continue;
+                    if (bodies[i] == null && bodies[j] == null) continue;
                     var d = a.transform.position - b.transform.position;
                     // Closer than 1, they touch on every frame that they stay so.
                     if (d.x * d.x + d.y * d.y + d.z * d.z >= 1) continue;
