@@ -19,10 +19,10 @@ public class PCShip : MonoBehaviour
     {
         // Only x follows the mouse; the ship keeps its y and z.
         Vector3 mousePos = Input.mousePosition;
-        Vector3 screenPos = Camera.main.transform.position;
+        Vector3 cameraPos = Camera.main.transform.position;
         // ScreenToWorldPoint needs the distance from the camera. This uses the camera's -z, which
         // assumes the play plane is at z = 0.
-        mousePos.z = -screenPos.z;
+        mousePos.z = -cameraPos.z;
 
         Vector3 mouseInWorldCoords = Camera.main.ScreenToWorldPoint(mousePos);
 
