@@ -87,16 +87,15 @@ public class EnemyShip : MonoBehaviour
     {
         if (health + amount <= 0)
         {//this ship is destroyed
-            string num = scoreGT.text;
             // The label must hold plain digits; any other text makes int.Parse throw.
-            int humanNum = int.Parse(num);
+            int newScore = int.Parse(scoreGT.text);
             // Adds a flat 100 per kill, whatever the score field holds.
-            humanNum += 100;
-            scoreGT.text = humanNum.ToString();
+            newScore += 100;
+            scoreGT.text = newScore.ToString();
             // The high score is static, so it carries over between scene loads.
-            if(humanNum > PlayerHighScore.score)
+            if(newScore > PlayerHighScore.score)
             {
-                PlayerHighScore.score = humanNum;
+                PlayerHighScore.score = newScore;
             }
             Destroy(this.gameObject);
         }else
