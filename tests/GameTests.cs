@@ -8,9 +8,9 @@ using Xunit;
 // The engine stand-in's state is static.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         SceneManager.buildOrder = new[] { "_TitleScene", "_LosingScene", "_Level1", "_Level2" };
         Engine.Load("_Level1");
